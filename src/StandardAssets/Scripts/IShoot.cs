@@ -1,0 +1,6 @@
+using UnityEngine;
+
+interface IShoot
+{
+  void Shoot(float angle, Vector3 pos);
+}
