@@ -41,14 +41,15 @@ public abstract class GameTest
         Run($"mouse {400 + (x - camera.x) * 50} {300 + (y - camera.y) * 50}");
     }
 
-    // Shoots at the bear until it goes back to the pool, and keeps the button held.
-    protected void ShootDown(GameObject bear)
+    // Shoots at the bear until it goes back to the pool, and keeps the button held; returns the screen then.
+    protected string ShootDown(GameObject bear)
     {
         Aim(bear.transform.position.x, bear.transform.position.y);
-        Run("press Mouse0");
+        string screen = Run("press Mouse0");
         for (int frame = 0; frame < 100 && bear.activeSelf; frame++)
-            Run("wait 0.02");
+            screen = Run("wait 0.02");
         Assert.False(bear.activeSelf);
+        return screen;
     }
 
     protected void WaitUntil(System.Func<bool> condition, float seconds)
