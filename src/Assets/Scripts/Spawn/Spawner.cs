@@ -65,7 +65,7 @@ public class Spawner : MonoBehaviour
     //敵の生成
     public virtual IEnumerator Spawn(EnemyType enemy){
         GameObject g = Activate(enemy);
-        if(g == null){
+        if(g == null || !g.activeSelf){
             yield break;
         }
         Instantiate(_birthEffect, g.transform.position, Quaternion.identity);
