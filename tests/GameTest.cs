@@ -20,9 +20,11 @@ public abstract class GameTest
     // MainGame with its waves stopped, so that only the bears that a test spawns are on the field.
     protected void StartCalmGame()
     {
-        Run("button Start");
+        Host.Find("Start").GetComponent<UnityEngine.UI.Button>().onClick();
+        Engine.Frame();
         foreach (string wave in new[] { "RandamWave", "PointWave", "LineWave" })
             Host.Find(wave).SetActive(false);
+        Run("wait 0.02");
     }
 
     // A bear from the EnemyManager, placed and started as a Spawner does.
