@@ -54,6 +54,8 @@ public class Digits : MonoBehaviour {
 		}
 
 		_currentDigits = digits;
+		for (int i = 0; i < _numOfDigits; i++)
+			_digits [i].SetDigit (-1);
 		for (int i = 0; i < _numOfDigits; i++) {
 			int currentDigit = digits % 10;
 			_digits [i].SetDigit (currentDigit);
