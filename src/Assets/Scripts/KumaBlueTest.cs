@@ -20,6 +20,7 @@ public class KumaBlueTest : MonoBehaviour {
     }
     if (Input.GetKeyUp(KeyCode.Mouse0)){
       _lastMousePos = GetMousePos();
+      spawner.Spawn(_startMousePos, _lastMousePos, enemyNum);
     }
   }
 
