@@ -11,9 +11,9 @@ public class Title : MonoBehaviour {
   void Start () {
     _highScore.text = "HIGH SCORE\n"+Score.Instance.HighScore;
     _volumeSlider = _slider.GetComponent<Slider>();
+    _isStart = false;
     //ボリュームスライダーの初期値をセット
     _volumeSlider.value = AudioManager.Instance.Volume;
-    _isStart = false;
   }
 	
   // Update is called once per frame
