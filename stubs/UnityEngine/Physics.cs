@@ -64,13 +64,7 @@ namespace UnityEngine
         static readonly HashSet<(int, int)> _ignoredLayers = new HashSet<(int, int)>();
         static HashSet<(Collider2D, Collider2D)> _contacts = new HashSet<(Collider2D, Collider2D)>();
 
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
-        {
-            if (ignore)
-                _ignoredLayers.Add((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
-            else
-                _ignoredLayers.Remove((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
-        }
+        public static void IgnoreLayerCollision(int layer1, int layer2) => _ignoredLayers.Add((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
 
         internal static void Reset()
         {
