@@ -32,7 +32,7 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void TouchingABearKillsThePlayerWithAnExplosionUnlessMuteki()
+    public void TouchingABearOrThePandaKillsThePlayerWithAnExplosionUnlessMuteki()
     {
         StartCalmGame();
         Player.GetComponent<ShookoControler>().muteki = true;
@@ -40,8 +40,9 @@ public class PlayerTests : GameTest
         Assert.Contains("player:", Run("wait 0.02"));
 
         Player.GetComponent<ShookoControler>().muteki = false;
-        SpawnBear(Spawner.EnemyType.KumaBlue, 0, 0, 0);
-        string screen = Run("wait 0.02");
+        GameManager.Instance._pandaLevel = 0;
+        Player.transform.position = GameManager.Instance._pandaPos;
+        string screen = Run("wait 0.04");
         Assert.DoesNotContain("player:", screen);
         Assert.Contains("Explosion(Clone)", screen);
         Assert.True(GameManager.Instance.IsGameOver);
