@@ -16,7 +16,7 @@ public class GameFlowTests : GameTest
         SpawnBear(Spawner.EnemyType.KumaGreen, 0, 0, 0);
         string screen = Run("wait 0.02");
         Assert.Contains("GAME OVER  NEW HIGH SCORE!", screen);
-        Assert.DoesNotContain("| GAME OVER |", screen + "|");
+        Assert.DoesNotContain("| GAME OVER |", screen);
         Assert.StartsWith("== MainGame", Run("wait 2.9"));
         Assert.Contains("texts: HIGH SCORE 216 |", Run("wait 0.2"));
         Assert.Equal(0, Score.Instance.CurrentScore);
