@@ -40,10 +40,10 @@ public class NWayShoot : MonoBehaviour, IShoot
             GameObject bullet = _bulletManager.GetObject(_bullet);
             bullet.SetActive(true);
             //弾を発射地点に移動
-            bullet.transform.position = _transform.position + pos;
+            bullet.transform.position = pos;
 
             Bullet b = bullet.GetComponent<Bullet>();
-            float bulletAngle = angle - _renge / 2 + addAngle * i;
+            float bulletAngle = angle - _renge / 2 + addAngle * (i + 0.5f);
             b.Initialize(true ,b.Speed, 0, bulletAngle * Mathf.Deg2Rad, 0);
             }
     }
