@@ -144,7 +144,7 @@ public class Coin : MonoBehaviour {
 			_rigidbody.velocity = (new Vector3( rand, 1, 0) * _boundSpeed);
 
 			//色を濃くする
-			_spriteRenderer.color = Color.Lerp (Color.white, Color.gray, (float)_currentBoundCount / (float)_boundCount);
+			_spriteRenderer.color = Color.Lerp (Color.white, Color.gray, (float)_currentBoundCount / _boundCount);
 		}
 	}
 

@@ -15,7 +15,7 @@ public class Digits : MonoBehaviour {
 	void Awake () {
 		_digits = new Digit[_numOfDigits];
 
-		GameObject obj = (GameObject)Instantiate(_prefab);
+		GameObject obj = Instantiate(_prefab);
 		obj.transform.parent = transform;
 
 		_digits [0] = obj.GetComponent<Digit> ();
@@ -28,7 +28,7 @@ public class Digits : MonoBehaviour {
 
 		_digits [0].transform.position = new Vector3(_digits [0].transform.position.x + h, _digits [0].transform.position.y);
 		for (int i = 1; i < _numOfDigits; i++) {
-			obj = (GameObject)Instantiate (_prefab);
+			obj = Instantiate (_prefab);
 			obj.transform.parent = transform;
 			_digits [i] = obj.GetComponent<Digit> ();
 			float y = h - i * width;

@@ -152,7 +152,7 @@ public abstract class Wave : MonoBehaviour {
   /// <param name="x">The number of times Insane has been </param>
   protected virtual float CalculateInsaneIntarval(int x)
   {
-    return _insaneCoefficient * Mathf.Pow((float)x, 2) + _startInsaneInterval;
+    return _insaneCoefficient * Mathf.Pow(x, 2) + _startInsaneInterval;
   }
 
   /// <summary>
