@@ -163,7 +163,7 @@ public class LineWave : Wave
 
         float rotateAngle = Mathf.PI * 2 / edges;
         float startAngle = Random.Range(0, Mathf.PI *2);
-        float angularSpeed = Mathf.PI / 180 * 40;
+        float angularSpeed = Mathf.Deg2Rad * 40;
 
         while(startTime + duration > Time.time){
             startAngle += angularSpeed;
