@@ -63,8 +63,8 @@ public class Score : MonoBehaviour
     private void LateUpdate() {
         ScoreChanged = HighScoreChanged = false;
         //現在のスコアとハイスコアの違いを比較し、trueを決定
-        ScoreChanged = CurrentScore == _lastScore ? false : true;
-        HighScoreChanged = HighScore == _lastHighScore ? false : true;
+        ScoreChanged = CurrentScore != _lastScore;
+        HighScoreChanged = HighScore != _lastHighScore;
     }
 
     //スコアを追加する
