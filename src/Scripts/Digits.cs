@@ -22,17 +22,17 @@ public class Digits : MonoBehaviour {
 			
 		float width = _digits [0].Width;
 
-		float x = width * _numOfDigits;
+		float totalWidth = width * _numOfDigits;
 
-		float h = (x - width) * 0.5f;
+		float firstOffset = (totalWidth - width) * 0.5f;
 
-		_digits [0].transform.position = new Vector3(_digits [0].transform.position.x + h, _digits [0].transform.position.y);
+		_digits [0].transform.position = new Vector3(_digits [0].transform.position.x + firstOffset, _digits [0].transform.position.y);
 		for (int i = 1; i < _numOfDigits; i++) {
 			obj = Instantiate (_prefab);
 			obj.transform.parent = transform;
 			_digits [i] = obj.GetComponent<Digit> ();
-			float y = h - i * width;
-			_digits [i].transform.position = new Vector3(_digits[i].transform.position.x + y, _digits [i].transform.position.y);
+			float offset = firstOffset - i * width;
+			_digits [i].transform.position = new Vector3(_digits[i].transform.position.x + offset, _digits [i].transform.position.y);
 			_digits [i].SetDigit (-1);
 		}
 
