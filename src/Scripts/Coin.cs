@@ -159,25 +159,25 @@ public class Coin : MonoBehaviour {
 			if (_currentBoundCount > 0) {
 				Score.Instance.AddScore (_score - _decreaseScoreRate * _currentBoundCount);
 			} else {
-				float t = _score;
+				float score = _score;
 				switch (_currentLevel) {
 				case 1:
-					t *= 1.2f;
+					score *= 1.2f;
 					break;
 				case 2:
-					t *= 1.5f;
+					score *= 1.5f;
 					break;
 				case 3:
-					t *= 2f;
+					score *= 2f;
 					break;
 				case 4:
-					t *= 3f;
+					score *= 3f;
 					break;
 				case 5:
-					t *= 4f;
+					score *= 4f;
 					break;
 				}
-				Score.Instance.AddScore ((int)t);
+				Score.Instance.AddScore ((int)score);
 			}
 
 			AudioManager.Instance.PlaySound (AudioManager.AudioName.Coin);

@@ -44,8 +44,8 @@ public class KumaGreen : Enemy {
 		Vector3 vec = new Vector3 (1, 0, 0);
 		Quaternion q = Quaternion.Euler (0, 0, _angle);
 		vec = q * vec;
-		float toTarget = Speed * Time.deltaTime;
-		_rigidbody.velocity = new Vector2 (vec.x * toTarget, vec.y * toTarget);
+		float move = Speed * Time.deltaTime;
+		_rigidbody.velocity = new Vector2 (vec.x * move, vec.y * move);
 	}
 
 	private void OnCollisionStay2D(Collision2D other) {

@@ -14,9 +14,9 @@ public class SpawnerPoint : Spawner{
   /// <param name="enemyType">Enemy type.</param>
   protected override GameObject Activate(EnemyType enemyType)
   {
-    var ene = base.Activate(enemyType);
-    if (!ene)return null;
-    ene.transform.position = this._transform.position;
-    return ene;
+    var enemy = base.Activate(enemyType);
+    if (!enemy)return null;
+    enemy.transform.position = this._transform.position;
+    return enemy;
   }
 }

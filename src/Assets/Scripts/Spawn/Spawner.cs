@@ -108,9 +108,9 @@ public class Spawner : MonoBehaviour
     protected virtual void Initialize(Enemy enemy){
         
         if(enemy){
-            float angle = _spawnRange / 2; 
-            float spawnPos = Random.Range(_spawnAngle - angle, _spawnAngle + angle);
-            enemy.Initialize(spawnPos);
+            float halfRange = _spawnRange / 2; 
+            float angle = Random.Range(_spawnAngle - halfRange, _spawnAngle + halfRange);
+            enemy.Initialize(angle);
         }
         
     }
